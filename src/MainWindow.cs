@@ -162,11 +162,11 @@ namespace mdc
         //*******************************************************************************************************************
         private void MainWindow_Load(object sender, EventArgs e)
         {
-            db_host = pup("");
+            db_host = Properties.Settings.Default.db_host;
             db_username = "DB_USERNAME";
             db_port = pup("45.7");
             db_userpw = "DB_PASSWORD";
-            db_name = pup("");
+            db_name = Properties.Settings.Default.db_name;
             tabelle = pup("nfa`mkxfo|co");
 
             dateiendungen.Add(".mp3");
@@ -824,6 +824,7 @@ namespace mdc
                 HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                 var reader = new StreamReader(response.GetResponseStream());
                 external_ip = reader.ReadToEnd();
+                response.Close();
             }
             catch (Exception ex)
             {

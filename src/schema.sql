@@ -1,0 +1,31 @@
+-- Lizenzdatenbank des mdc. Die Lizenztabelle heißt so, wie das Programm selbst ihren Namen errechnet:
+-- setup.sh setzt ihn für LIZENZTABELLE ein.
+CREATE DATABASE IF NOT EXISTS mdc CHARACTER SET utf8mb4;
+USE mdc;
+
+CREATE TABLE IF NOT EXISTS versionen (programm VARCHAR(32) PRIMARY KEY, version VARCHAR(16) NOT NULL);
+CREATE TABLE IF NOT EXISTS testwerte (programm VARCHAR(32) PRIMARY KEY, testwert INT NOT NULL);
+CREATE TABLE IF NOT EXISTS preise (programm VARCHAR(32) PRIMARY KEY, preis DECIMAL(10,2) NOT NULL);
+CREATE TABLE IF NOT EXISTS bankdaten (kontonummer VARCHAR(32) PRIMARY KEY, empfängername VARCHAR(128) NOT NULL,
+    institut VARCHAR(128) NOT NULL, bankleitzahl VARCHAR(16) NOT NULL, iban VARCHAR(34) NOT NULL, bic VARCHAR(11) NOT NULL);
+
+INSERT IGNORE INTO versionen VALUES ('mdc', '1.0');
+INSERT IGNORE INTO testwerte VALUES ('mdc', 10);
+INSERT IGNORE INTO preise VALUES ('mdc', 19.99);
+INSERT IGNORE INTO bankdaten VALUES ('1234567890', 'LANTENEX Multimedia', 'Musterbank', '10010010', 'DE02100100101234567890', 'MUSTDEFFXXX');
+
+CREATE TABLE IF NOT EXISTS LIZENZTABELLE (
+    pc_id VARCHAR(64) PRIMARY KEY, lizenz_id VARCHAR(64) NOT NULL DEFAULT '', version VARCHAR(16) NOT NULL DEFAULT '',
+    vorname VARCHAR(255) NOT NULL DEFAULT '', nachname VARCHAR(255) NOT NULL DEFAULT '', mail VARCHAR(255) NOT NULL DEFAULT '',
+    betriebssystem VARCHAR(64) NOT NULL DEFAULT '', erstellungsdatum VARCHAR(10) NOT NULL DEFAULT '',
+    erstellungszeit VARCHAR(5) NOT NULL DEFAULT '', erstellungsip VARCHAR(64) NOT NULL DEFAULT '',
+    logindatum VARCHAR(10) NOT NULL DEFAULT '', loginzeit VARCHAR(5) NOT NULL DEFAULT '', letzteip VARCHAR(64) NOT NULL DEFAULT '',
+    programmstarts VARCHAR(16) NOT NULL DEFAULT '0', testlaufanzahl VARCHAR(16) NOT NULL DEFAULT '0',
+    umbenannte VARCHAR(16) NOT NULL DEFAULT '0', bestellversuche VARCHAR(16) NOT NULL DEFAULT '0',
+    bestelldatum VARCHAR(10) NOT NULL DEFAULT '', geldeingangsdatum VARCHAR(10) NOT NULL DEFAULT '',
+    freischaltdatum VARCHAR(10) NOT NULL DEFAULT '', betrag VARCHAR(16) NOT NULL DEFAULT '',
+    zahlungsmittel VARCHAR(32) NOT NULL DEFAULT '', editierungen VARCHAR(16) NOT NULL DEFAULT '',
+    editierungsdatum VARCHAR(10) NOT NULL DEFAULT '', pass VARCHAR(255) NOT NULL DEFAULT '');
+
+CREATE USER IF NOT EXISTS 'DB_USERNAME'@'localhost' IDENTIFIED BY 'DB_PASSWORD';
+GRANT SELECT, INSERT, UPDATE ON mdc.* TO 'DB_USERNAME'@'localhost';
