@@ -1774,7 +1774,7 @@ namespace mdc
                     if (Properties.Settings.Default.rename)
                     {
                         if (renamefiledebug) { System.Windows.Forms.MessageBox.Show("Dateipfad:" + pfad + " Rename ja"); }
-                        if (System.IO.File.Exists(songordnerpfad + namefilearbeits_string + extension))
+                        if (ursprungsname.ToLower() != (namefilearbeits_string + extension).ToLower())
                         {
                            namefileworked = true;
                             checkzähler = 1;
@@ -1907,7 +1907,7 @@ namespace mdc
                                 {
                                     if (renamefiledebug) { System.Windows.Forms.MessageBox.Show("Konnte Datei:\n\r" + pfad + "\n\rnicht in:" + songordnerpfad + namefilearbeits_string + extension + "\n\rumbenennen !\n\rDarum wird sie nun gelöscht!"); }
                                     namefileworked = false;
-                                    lösche_datei(songordnerpfad + namefilearbeits_string + extension);
+                                    lösche_datei(pfad);
                                 }
                                 else
                                 {

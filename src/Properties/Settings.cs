@@ -157,12 +157,14 @@ namespace mdc.Properties
         }
 
         [ApplicationScopedSetting()]
+        [DefaultSettingValue(@"localhost")]
         public string db_host
         {
             get { return ((string)(this["db_host"])); }
         }
 
         [ApplicationScopedSetting()]
+        [DefaultSettingValue(@"mdc")]
         public string db_name
         {
             get { return ((string)(this["db_name"])); }
