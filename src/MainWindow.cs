@@ -1674,6 +1674,7 @@ namespace mdc
                                     {
 
                                         orginterpret = true;
+                                        ablauf_interpretcheck = true;
                                         break;
                                     }
                                 }

@@ -105,5 +105,33 @@ namespace mdc.Tests
             Assert.Equal(new[] { "artist - title" + signatur + ".mp3" }, Programm.Dateien(ziel));
             Assert.Equal("a/01 - artist - title.mp3", File.ReadAllText(Path.Combine(ziel, "artist - title" + signatur + ".mp3")));
         }
+        //*******************************************************************************************************************
+        [Fact]
+        public void AbbrechenBeimKopierenLöschtDieKopien()
+        {
+            Programm.NeuerPC();
+            Programm.Regeln("rename", "nummern_entf");
+            string quelle = Programm.Ordner("01 - artist - title.mp3", "02 - artist - other.mp3");
+            string ziel = Programm.Ordner();
+            MainWindow programm = null;
+            Programm.Starte(fenster =>
+            {
+                programm = fenster;
+                Programm.Fallenlassen(fenster, quelle);
+                Programm.Feld<Button>(fenster, "button_clean").PerformClick();
+                Assert.Equal("Kopiervorgang abgebrochen, alle bisher kopierten Dateien wurden wieder gelöscht...", Programm.Feld<Label>(fenster, "label_status").Text);
+                Assert.Equal(2, Zeilen(fenster).Length);
+            },
+            dialog =>
+            {
+                if (dialog.GetType().Name != "DialogForm") { return false; }
+                Button abbrechen = programm.button_ladenAbbrechen;
+                abbrechen.VisibleChanged += (s, e) => { if (abbrechen.Visible) { programm.BeginInvoke(new Action(abbrechen.PerformClick)); } };
+                Programm.Wähle(dialog, ziel);
+                return true;
+            });
+            Assert.Empty(Programm.Dateien(ziel));
+            Assert.Equal("0", Programm.Lizenzwert("umbenannte"));
+        }
     }
 }

@@ -32,7 +32,8 @@ namespace mdc.Tests
             fensterthread.Start();
         }
         //*******************************************************************************************************************
-        //antwort bekommt jedes eigene Fenster des Programms und sagt, ob sie es beantwortet hat; sonst wird es geschlossen
+        //antwort bekommt jeden Dialog außer den Meldungen und sagt, ob sie ihn beantwortet hat;
+        //sonst werden Ordner- und Speichern-Dialoge mit auswahl beantwortet und alle anderen geschlossen
         public static void Starte(Action<MainWindow> aufgabe, Func<Form, bool> antwort = null)
         {
             Exception fehler = null;
@@ -55,8 +56,10 @@ namespace mdc.Tests
                             if (dialog is Fehlermeldung) { meldungen.Add(dialog.Text + ": " + MainWindow.fehlermeldung); }
                             dialog.BeginInvoke(new Action(() =>
                             {
-                                if (dialog.GetType().Name == "DialogForm" && auswahl != null) { Wähle(dialog, auswahl); }
-                                else if (dialog is Fehlermeldung || antwort == null || !antwort(dialog)) { dialog.Close(); }
+                                if (dialog is Fehlermeldung) { dialog.Close(); }
+                                else if (antwort != null && antwort(dialog)) { }
+                                else if (dialog.GetType().Name == "DialogForm" && auswahl != null) { Wähle(dialog, auswahl); }
+                                else { dialog.Close(); }
                                 offen.Remove(dialog);
                             }));
                         }
@@ -79,7 +82,7 @@ namespace mdc.Tests
         }
         //*******************************************************************************************************************
         //wählt im Ordner- oder Speichern-Dialog pfad aus und bestätigt, wie ein Benutzer
-        private static void Wähle(Form dialog, string pfad)
+        public static void Wähle(Form dialog, string pfad)
         {
             CommonDialog komponente = Feld<CommonDialog>(dialog, "owner");
             if (komponente is FolderBrowserDialog)
