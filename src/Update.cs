@@ -26,7 +26,8 @@ namespace mdc
         //*******************************************************************************************************************
         private void linkLabel_download_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            System.Diagnostics.Process.Start(MainWindow.info_url);
+            try { System.Diagnostics.Process.Start(MainWindow.info_url); }
+            catch { }
         }
         //*******************************************************************************************************************
         #region Designer
