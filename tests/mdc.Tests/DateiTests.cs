@@ -107,31 +107,31 @@ namespace mdc.Tests
         }
         //*******************************************************************************************************************
         [Fact]
-        public void AbbrechenBeimKopierenLöschtDieKopien()
+        public void AbbrechenBeimBereinigenLässtDenRestStehen()
         {
             Programm.NeuerPC();
             Programm.Regeln("rename", "nummern_entf");
-            string quelle = Programm.Ordner("01 - artist - title.mp3", "02 - artist - other.mp3");
-            string ziel = Programm.Ordner();
-            MainWindow programm = null;
+            string quelle = Programm.Ordner("01 - artist - eins.mp3", "02 - artist - zwei.mp3", "03 - artist - drei.mp3");
+            Programm.auswahl = Programm.Ordner();
             Programm.Starte(fenster =>
             {
-                programm = fenster;
+                Label status = Programm.Feld<Label>(fenster, "label_status");
+                bool abgebrochen = false;
+                status.TextChanged += (s, e) =>
+                {
+                    if (!abgebrochen && status.Text.StartsWith("Bereinige Dateiname"))
+                    {
+                        abgebrochen = true;
+                        fenster.BeginInvoke(new Action(fenster.button_ladenAbbrechen.PerformClick));
+                    }
+                };
                 Programm.Fallenlassen(fenster, quelle);
-                Programm.Feld<Button>(fenster, "button_clean").PerformClick();
-                Assert.Equal("Kopiervorgang abgebrochen, alle bisher kopierten Dateien wurden wieder gelöscht...", Programm.Feld<Label>(fenster, "label_status").Text);
-                Assert.Equal(2, Zeilen(fenster).Length);
-            },
-            dialog =>
-            {
-                if (dialog.GetType().Name != "DialogForm") { return false; }
-                Button abbrechen = programm.button_ladenAbbrechen;
-                abbrechen.VisibleChanged += (s, e) => { if (abbrechen.Visible) { programm.BeginInvoke(new Action(abbrechen.PerformClick)); } };
-                Programm.Wähle(dialog, ziel);
-                return true;
+                Button bereinigen = Programm.Feld<Button>(fenster, "button_clean");
+                bereinigen.PerformClick();
+                Assert.Equal("Bereinigungsvorgang abgebrochen...", status.Text);
+                Assert.Equal("Weitere Dateien bereinigen", bereinigen.Text);
+                Assert.EndsWith(" | nicht umbenannt wegen Abbruch", Zeilen(fenster).Last());
             });
-            Assert.Empty(Programm.Dateien(ziel));
-            Assert.Equal("0", Programm.Lizenzwert("umbenannte"));
         }
     }
 }
