@@ -345,7 +345,7 @@ namespace mdc
             condb.Close();
             try
             {
-                if (Convert.ToDecimal(version) < Convert.ToDecimal(vers))
+                if (Convert.ToDecimal(version, System.Globalization.CultureInfo.InvariantCulture) < Convert.ToDecimal(vers, System.Globalization.CultureInfo.InvariantCulture))
                 {
                     infofenstertitel = "Updateinfo";
                     fehlermeldung = "Es ist eine neue Version (v" + vers + ") verfügbar. Zum herunterladen gehen Sie im Menüpunkt Info auf Version und Update.";
@@ -988,8 +988,11 @@ namespace mdc
                 {
                     int row = listView_songs.SelectedIndices[0];
 
-                    songs.RemoveRange(gewählte_dateinummern[0], gewählte_dateinummern.Count);
-                    songpfade.RemoveRange(gewählte_dateinummern[0], gewählte_dateinummern.Count);
+                    foreach (int nummer in gewählte_dateinummern.OrderByDescending(nummer => nummer))
+                    {
+                        songs.RemoveAt(nummer);
+                        songpfade.RemoveAt(nummer);
+                    }
 
                     foreach (ListViewItem item in listView_songs.SelectedItems)
                         listView_songs.Items.Remove(item);
@@ -1052,7 +1055,7 @@ namespace mdc
 
             pfade = new List<string>();
             string[] droppedfiles = (string[])e.Data.GetData(DataFormats.FileDrop, false);
-            pfade = droppedfiles.ToList();
+            pfade = droppedfiles?.ToList();
 
             if (pfade != null)
             {
@@ -1160,7 +1163,7 @@ namespace mdc
                     dateinamen_moeglich2.AddRange(GetAllFiles(pfad, "*.*"));
                     if (dateinamen_moeglich2.Count == 0)
                     {
-                        break;
+                        continue;
                     }
 
                     foreach (string datei in dateinamen_moeglich2)
@@ -1310,7 +1313,7 @@ namespace mdc
         {
             try
             {
-                System.IO.FileStream fs = System.IO.File.Open(file, FileMode.Open);
+                System.IO.FileStream fs = System.IO.File.Open(file, FileMode.Open, FileAccess.Read);
                 Application.DoEvents();
                 fs.Close();
                 Application.DoEvents();
@@ -1610,7 +1613,7 @@ namespace mdc
         //*******************************************************************************************************************
         private void clean_names()
         {
-            progressBar_status.Maximum = songs.Count();
+            Invoke(new Action(() => progressBar_status.Maximum = songs.Count()));
             copypfade.Clear();
             rename_protocol.Clear();
             ursprungsname = "";
@@ -1653,7 +1656,7 @@ namespace mdc
                 {
                     if (Properties.Settings.Default.names.Count > 0 & Properties.Settings.Default.blacklistcheck == true)
                     {
-                        while (orginterpret == false & ladeabbruch == false)
+                        while (orginterpret == false & ladeabbruch == false & namefilearbeits_string.Length > 0)
                         {
                             ablauf_interpretcheck = false;
                             checkzähler = 1;
@@ -1699,7 +1702,7 @@ namespace mdc
                     }
                     else
                     {
-                        while (orginterpret == false & ladeabbruch == false)
+                        while (orginterpret == false & ladeabbruch == false & namefilearbeits_string.Length > 0)
                         {
                             if (UIdebug) { antwort = (bool)Invoke(new Func<string, string, bool>(updateLabel), new object[] { "Warte auf Fertig2", namefilearbeits_string }); }
                             if (!istBuchstabe(namefilearbeits_string.Substring(0, 1)))
@@ -1714,6 +1717,7 @@ namespace mdc
                             }
                         }
                     } //if Names.......
+                    if (namefilearbeits_string.Length == 0) { namefilearbeits_string = namefile_old.Trim(); }
                 } //if nummern_entf
                 orginterpret = false;
                 if (namefilearbeits_string.Contains("-"))
@@ -2142,7 +2146,7 @@ namespace mdc
             if (!found) { return dateiname; }
 
             found = false;
-            for (int i = 0; i < dateiname.Length; i++)
+            for (int i = stelle1 + 1; i < dateiname.Length; i++)
             {
                 if (dateiname.Substring(i, 1) == zeichen2) { found = true; stelle2 = i; break; }
             }

@@ -24,18 +24,23 @@ namespace mdc.Tests
             string zuviele = Programm.Ordner("1.mp3", "2.mp3", "3.mp3", "4.mp3", "5.mp3", "6.mp3", "7.mp3", "8.mp3", "9.mp3");
             Programm.Starte(fenster =>
             {
-                Programm.Fallenlassen(fenster, quelle);
-                Assert.Equal(new[] { "01 - artist - title.mp3 | " + Path.Combine(quelle, "a"), "artist_-_title.flac | " + Path.Combine(quelle, "b/c") }, Zeilen(fenster));
+                //ein leerer Ordner vorne hält die übrigen nicht auf
+                Programm.Fallenlassen(fenster, Programm.Ordner(), quelle, Path.Combine(zuviele, "1.mp3"));
+                Assert.Equal(new[] { "01 - artist - title.mp3 | " + Path.Combine(quelle, "a"), "1.mp3 | " + zuviele, "artist_-_title.flac | " + Path.Combine(quelle, "b/c") }, Zeilen(fenster));
 
                 Programm.Fallenlassen(fenster, zuviele);
-                Assert.Equal("Hinweis: Sie können nur noch 8 Dateien dazuladen !\n\r( Testversionsbegrenzung )", Programm.meldungen.Last());
-                Assert.Equal(2, Zeilen(fenster).Length);
+                Assert.Equal("Hinweis: Sie können nur noch 7 Dateien dazuladen !\n\r( Testversionsbegrenzung )", Programm.meldungen.Last());
+                Assert.Equal(3, Zeilen(fenster).Length);
 
+                //die erste und die letzte Zeile, nicht nebeneinander
                 ListView liste = Programm.Feld<ListView>(fenster, "listView_songs");
-                liste.Items.Cast<ListViewItem>().First(zeile => zeile.Text.EndsWith(".flac")).Selected = true;
+                string bleibt = liste.Items[1].Text;
+                liste.Items[0].Selected = true;
+                liste.Items[2].Selected = true;
                 typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(liste, new object[] { EventArgs.Empty });
                 typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(liste, new object[] { new KeyEventArgs(Keys.Delete) });
-                Assert.Equal(new[] { "01 - artist - title.mp3 | " + Path.Combine(quelle, "a") }, Zeilen(fenster));
+                Assert.Equal(new[] { bleibt }, liste.Items.Cast<ListViewItem>().Select(zeile => zeile.Text));
+                Assert.Equal(new[] { bleibt }, Programm.Feld<System.Collections.Generic.List<string>>(fenster, "songs"));
                 Assert.Equal("Geladene Dateien: 1", Programm.Feld<Label>(fenster, "label_songanzahl").Text);
             });
         }
@@ -44,8 +49,8 @@ namespace mdc.Tests
         public void TestversionKopiertBereinigtUndZähltJedeDatei()
         {
             Programm.NeuerPC();
-            Programm.Regeln("rename", "nummern_entf", "punkte_entf", "unterstriche_entf");
-            string quelle = Programm.Ordner("a/01 - artist - title.mp3", "b/artist_-_title.flac", "Track.Name.(live).ogg");
+            Programm.Regeln("rename", "nummern_entf", "punkte_entf", "unterstriche_entf", "klammern_entf");
+            string quelle = Programm.Ordner("a/01 - artist - title.mp3", "b/artist_-_title.flac", "Track.Name(live).ogg", "01.mp3", "Lied) Mix(live).mp3");
             string ziel = Programm.Ordner();
             Programm.Starte(fenster =>
             {
@@ -60,17 +65,19 @@ namespace mdc.Tests
                 bereinigen.PerformClick();
                 Assert.Equal(new[] {
                     "01 - artist - title.mp3 | artist - title" + signatur + ".mp3",
-                    "Track.Name.(live).ogg | Track Name (live)" + signatur + ".ogg",
+                    "01.mp3 | 01" + signatur + ".mp3",
+                    "Lied) Mix(live).mp3 | Lied) Mix" + signatur + ".mp3",
+                    "Track.Name(live).ogg | Track Name" + signatur + ".ogg",
                     "artist_-_title.flac | artist - title" + signatur + ".flac" }, Zeilen(fenster));
-                Assert.Equal("LANTENEX MusikDateiCleaner ( MDC ) (Testversion) - noch 7 Dateien frei", fenster.Text);
+                Assert.Equal("LANTENEX MusikDateiCleaner ( MDC ) (Testversion) - noch 5 Dateien frei", fenster.Text);
 
                 Assert.Equal("Weitere Dateien bereinigen", bereinigen.Text);
                 bereinigen.PerformClick();
                 Assert.Empty(Zeilen(fenster));
             });
-            Assert.Equal(new[] { "Track Name (live)" + signatur + ".ogg", "artist - title" + signatur + ".flac", "artist - title" + signatur + ".mp3" }, Programm.Dateien(ziel));
-            Assert.Equal(new[] { "Track.Name.(live).ogg", "a/01 - artist - title.mp3", "b/artist_-_title.flac" }, Programm.Dateien(quelle));
-            Assert.Equal("3", Programm.Lizenzwert("umbenannte"));
+            Assert.Equal(new[] { "01" + signatur + ".mp3", "Lied) Mix" + signatur + ".mp3", "Track Name" + signatur + ".ogg", "artist - title" + signatur + ".flac", "artist - title" + signatur + ".mp3" }, Programm.Dateien(ziel));
+            Assert.Equal(new[] { "01.mp3", "Lied) Mix(live).mp3", "Track.Name(live).ogg", "a/01 - artist - title.mp3", "b/artist_-_title.flac" }, Programm.Dateien(quelle));
+            Assert.Equal("5", Programm.Lizenzwert("umbenannte"));
         }
         //*******************************************************************************************************************
         [Fact]
